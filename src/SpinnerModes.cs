@@ -1,0 +1,14 @@
+namespace BugRace
+{
+    public enum SpinnerModes
+    {
+        /// <summary>
+        /// Hidden is first, so an unset SpinnerModes field reads as Hidden.
+        /// </summary>
+        Hidden,
+        Started,
+        Rolling,
+        Stopped,
+        FlyingNumber,
+    };
+}
