@@ -114,7 +114,7 @@ namespace BugRace
         }
         #endregion
 
-        public BaseSprite(Texture2D inSpriteTexture, Rectangle inSourceRectangle, float inX, float inY, int inOriginX, int inOriginY, int inRotation, float inScale, bool inWorldCoords)
+        public BaseSprite(Texture2D inSpriteTexture, Rectangle inSourceRectangle, float inX, float inY, int inOriginX, int inOriginY, int inRotation, float inScale = 1f, bool inWorldCoords = false)
         {
             this.LoadTexture(inSpriteTexture);
             this.SetSourceRectangle(inSourceRectangle);

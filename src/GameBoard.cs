@@ -83,7 +83,7 @@ namespace BugRace
 
         /// <summary>
         /// inDest_X is kept both as the racer index for FollowAnt and as the target X for
-        /// WalkToTarget. The target is clamped like the camera so a walk can end.
+        /// Moveing. The target is clamped like the camera so a walk can end.
         /// </summary>
         public void SetBoardMode(BoardStates inBoardMode, int inDest_X, int inDest_Y)
         {
@@ -133,7 +133,7 @@ namespace BugRace
 
 
 
-            if (BoardMode == BoardStates.WalkToTarget)
+            if (BoardMode == BoardStates.Moveing)
             {
                 float Dist = Vector2.Distance(new Vector2(Dest_X, Dest_Y), new Vector2(x, y));
                 // Snapping when within one step stops the camera overshooting and swinging back
