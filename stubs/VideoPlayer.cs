@@ -20,6 +20,12 @@ namespace Microsoft.Xna.Framework.Media
         private Video _video;
         private readonly Stopwatch _clock = new Stopwatch();
 
+        public VideoPlayer()
+        {
+            // A disposed Game clears the readers registered at start; a later game needs it again.
+            VideoReader.Register();
+        }
+
         public MediaState State
         {
             get

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using BugRace;
+using Microsoft.Xna.Framework.Audio;
 using Xunit;
 
 // One game at a time: each test owns the window and the SDL state while it runs.
@@ -21,6 +22,10 @@ namespace BugRace.Tests
 
         public GameHarness(int pads = 1, int seed = 1)
         {
+            // A disposed game shuts the sound system down for good; open it again for this one.
+            FieldInfo SoundState = typeof(SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static);
+            SoundState.SetValue(null, Enum.ToObject(SoundState.FieldType, 0));
+            SoundEffect.Initialize();
             Game = new Game1();
             // One Update and one Draw per frame, without waiting for the clock.
             Game.IsFixedTimeStep = false;
@@ -62,6 +67,14 @@ namespace BugRace.Tests
             Frame();
             Pads[pad].Release(button);
             Frame();
+        }
+
+        /// <summary>
+        /// True once the game has asked its run loop to stop, as Exit does.
+        /// </summary>
+        public bool RunEnds()
+        {
+            return (int)Platform.GetType().GetField("_isExiting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Platform) > 0;
         }
 
         public void Dispose()
