@@ -73,7 +73,7 @@ namespace BugRace
                         if (BoardSquare == TargetSquare)
                         {
                             x = TargetPointX; y = TargetPointY;
-                            SetAnimMode(AntModeList.MadeIt, 0, Game);
+                            SetAnimMode(AntModeList.Idle, 0, Game);
                             break;
                         }
                         else

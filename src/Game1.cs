@@ -1465,8 +1465,8 @@ namespace BugRace
                                    }
                                     break;
                             case PlayerModeList.RollDice:
-                                   // The move is applied only after the spinner has fully stopped.
-                                   if (Game_Spinner.GetMode() == SpinnerModes.Stopped)
+                                   // The move is applied only after the spinner has shown its number and hidden.
+                                   if (Game_Spinner.GetMode() == SpinnerModes.Hidden)
                                    {
 
 

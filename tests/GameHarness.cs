@@ -54,7 +54,13 @@ namespace BugRace.Tests
         /// </summary>
         public void Until(Func<bool> condition, int maxFrames = 5000)
         {
-            for (int i = 0; i < maxFrames && !condition(); i++) Frame();
+            // Drawing is skipped while waiting, to keep long waits short; Frame and Tap still draw.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; i < maxFrames && !condition() && clock.Elapsed.TotalSeconds < 60; i++)
+            {
+                Game.SuppressDraw();
+                Frame();
+            }
             Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
         }
 
