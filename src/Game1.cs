@@ -690,8 +690,8 @@ namespace BugRace
                                 Content.Unload();
                             }
                         }
-                        // Here ActivePlayer indexes GamePads directly, not through PlayerGamePads.
-                        if (GamePads[ActivePlayer].IsConnected == false)
+                        // The winner's controller, as for the A check above.
+                        if (GamePads[PlayerGamePads[ActivePlayer]].IsConnected == false)
                         {
                             ReconnectController[ActivePlayer] = true;
                         }
@@ -1341,7 +1341,7 @@ namespace BugRace
                                 if (GamePads_Last[PlayerGamePads[i]].Buttons.Back == ButtonState.Released)
                                 {
                                     //Start Pause Menu
-                                    ThePauseMenu.StartMenu(PlayerGamePads[i]);
+                                    ThePauseMenu.StartMenu(i);
                                     //Set the Quit menu
                                     Pause_QuitMenu = 1;
                                 }
@@ -1853,10 +1853,10 @@ namespace BugRace
                     }
                     
 
-                    // The controller number shown is StartingGamePad + 1.
+                    // The controller number shown is the winner's controller + 1.
                     if (ReconnectController[ActivePlayer] == true)
                     {
-                        int Ctrl = StartingGamePad + 1;
+                        int Ctrl = PlayerGamePads[ActivePlayer] + 1;
                         Text = "Reconnect";
                          Number = "Controller " + Ctrl.ToString();
                         Vector2 FontOrigin_Restart1 = Font.MeasureString(Text);

@@ -13,7 +13,7 @@ namespace BugRace.Tests
     {
         private static readonly int[] AnswerButtons = { P.A, P.B, P.X, P.Y };
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
@@ -40,12 +40,12 @@ namespace BugRace.Tests
             return h;
         }
 
-        private static void WaitForQuestion(GameHarness h)
+        internal static void WaitForQuestion(GameHarness h)
         {
             h.Until(() => h.Game.Player_Mode == PlayerModeList.WaitingForAnswer);
         }
 
-        private static void Answer(GameHarness h, bool correct)
+        internal static void Answer(GameHarness h, bool correct)
         {
             int[] answers = Field<int[]>(h.Game.Game_Question, "Answers");
             int right = Array.IndexOf(answers, Field<int>(h.Game.Game_Question, "Answer"));
@@ -54,7 +54,7 @@ namespace BugRace.Tests
         }
 
         // Answers right, spins, and, once the spin has picked a move, sends the ant to the given square.
-        private static void MoveTo(GameHarness h, int square)
+        internal static void MoveTo(GameHarness h, int square)
         {
             WaitForQuestion(h);
             Answer(h, true);
