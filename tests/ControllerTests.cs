@@ -10,17 +10,8 @@ namespace BugRace.Tests
         // Four controllers; started on controller 3, player 1 on controller 4, player 2 on controller 3.
         private static GameHarness GameOnOtherControllers()
         {
-            var h = new GameHarness(pads: 4);
-            h.Tap(2, P.A);
-            h.Frame();
-            h.Tap(2, P.B);
-            h.Frame();
-            h.Tap(3, P.A);
-            h.Tap(2, P.B);
-            h.Tap(2, P.Start);
-            h.Frame();
+            var h = TurnTests.TwoPlayerGame(pads: 4, starter: 2, first: 3, second: 2);
             Assert.Equal(new[] { 3, 2, -1, -1 }, h.Game.PlayerGamePads);
-            Assert.Equal(MasterGameMode.Play_Main_Game, h.Game.Game_Mode);
             return h;
         }
 

@@ -24,17 +24,17 @@ namespace BugRace.Tests
             return content.Load<T>(name);
         }
 
-        // Two players: slot 1 on controller 1, slot 2 on controller 2.
-        private static GameHarness TwoPlayerGame(int seed = 1)
+        // Two players, started on controller starter + 1; by default slot 1 on controller 1, slot 2 on controller 2.
+        internal static GameHarness TwoPlayerGame(int seed = 1, int pads = 2, int starter = 0, int first = 0, int second = 1)
         {
-            var h = new GameHarness(pads: 2, seed: seed);
-            h.Tap(0, P.A);
+            var h = new GameHarness(pads: pads, seed: seed);
+            h.Tap(starter, P.A);
             h.Frame();
-            h.Tap(0, P.B);
+            h.Tap(starter, P.B);
             h.Frame();
-            h.Tap(0, P.A);
-            h.Tap(1, P.B);
-            h.Tap(0, P.Start);
+            h.Tap(first, P.A);
+            h.Tap(second, P.B);
+            h.Tap(starter, P.Start);
             h.Frame();
             Assert.Equal(MasterGameMode.Play_Main_Game, h.Game.Game_Mode);
             return h;
