@@ -4,8 +4,8 @@ using BugRace;
 using Microsoft.Xna.Framework.Audio;
 using Xunit;
 
-// One game at a time: each test owns the window and the SDL state while it runs.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// One game at a time, all on one thread: MonoGame keeps the thread that made the first window as its UI thread.
+[assembly: CollectionBehavior(DisableTestParallelization = true, MaxParallelThreads = 1)]
 
 namespace BugRace.Tests
 {
