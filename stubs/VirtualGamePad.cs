@@ -33,6 +33,7 @@ namespace BugRace
         private delegate void ControllerUpdate();
 
         private static IntPtr Sdl;
+        private static readonly System.Collections.Generic.Dictionary<string, Delegate> Functions = new System.Collections.Generic.Dictionary<string, Delegate>();
         private static readonly IntPtr Name = Marshal.StringToHGlobalAnsi("Virtual Controller");
 
         private IntPtr Joystick;
@@ -48,7 +49,13 @@ namespace BugRace
                 string Local = Path.Combine(AppContext.BaseDirectory, "runtimes", "linux-x64", "native", "libSDL2-2.0.so.0");
                 Sdl = NativeLibrary.Load(File.Exists(Local) ? Local : "libSDL2-2.0.so.0");
             }
-            return Marshal.GetDelegateForFunctionPointer<T>(NativeLibrary.GetExport(Sdl, name));
+            // Looked up once: the keyboard start sets every button each frame.
+            if (!Functions.TryGetValue(name, out Delegate Function))
+            {
+                Function = Marshal.GetDelegateForFunctionPointer<T>(NativeLibrary.GetExport(Sdl, name));
+                Functions[name] = Function;
+            }
+            return (T)Function;
         }
 
         /// <summary>

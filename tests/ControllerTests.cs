@@ -25,6 +25,17 @@ namespace BugRace.Tests
             return TurnTests.Field<bool[]>(h.Game, "ReconnectController");
         }
 
+        // Unplugging the controller raises the reconnect flag; plugging it back clears it.
+        private static void LoseAndReturn(GameHarness h, int pad, int flag)
+        {
+            h.Pads[pad].Unplug();
+            h.Frame();
+            Assert.True(Reconnect(h)[flag]);
+            h.Pads[pad].PlugIn();
+            h.Frame();
+            Assert.False(Reconnect(h)[flag]);
+        }
+
         [Fact]
         public void PauseMenuFollowsTheControllerOfThePlayerWhoOpenedIt()
         {
@@ -97,22 +108,12 @@ namespace BugRace.Tests
             {
                 h.Tap(1, P.A);
                 h.Frame();
-                h.Pads[1].Unplug();
-                h.Frame();
-                Assert.True(Reconnect(h)[1]);
-                h.Pads[1].PlugIn();
-                h.Frame();
-                Assert.False(Reconnect(h)[1]);
+                LoseAndReturn(h, 1, 1);
 
                 h.Tap(1, P.Y);
                 h.Frame();
                 Assert.Equal(MasterGameMode.Play_Player_Select_Menu, h.Game.Game_Mode);
-                h.Pads[1].Unplug();
-                h.Frame();
-                Assert.True(Reconnect(h)[1]);
-                h.Pads[1].PlugIn();
-                h.Frame();
-                Assert.False(Reconnect(h)[1]);
+                LoseAndReturn(h, 1, 1);
             }
         }
 
@@ -132,12 +133,7 @@ namespace BugRace.Tests
                 h.Frame();
                 Assert.False(Reconnect(h)[1]);
                 h.Pads[1].PlugIn();
-                h.Pads[2].Unplug();
-                h.Frame();
-                Assert.True(Reconnect(h)[1]);
-                h.Pads[2].PlugIn();
-                h.Frame();
-                Assert.False(Reconnect(h)[1]);
+                LoseAndReturn(h, 2, 1);
                 h.Tap(2, P.A);
                 h.Frame();
                 Assert.Equal(MasterGameMode.Play_Title_Screen, h.Game.Game_Mode);
