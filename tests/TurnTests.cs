@@ -18,7 +18,8 @@ namespace BugRace.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        // The content manager hands back the asset already loaded under that name.
+        // The content manager hands back the asset already loaded under that name. The type is taken
+        // from like: Video stands in both MonoGame and the game's video stand-in, so it can't be named here.
         private static T Loaded<T>(ContentManager content, T like, string name)
         {
             return content.Load<T>(name);
