@@ -139,7 +139,7 @@ namespace BugRace
                     if (UpdateAnimation() == 1)
                     {
                         AntMode = AntModeList.Wave_End;
-                        NumberOfFrames = 11;
+                        NumberOfFrames = 7;
                         StartFrame = 4;
                         Frame = 4;
                         UpdateAnimationGFX();

@@ -147,8 +147,8 @@ namespace BugRace
         {
             if (Visible)
             {
-                // The chosen word is drawn white and the other black, on a white panel, so the
-                // choice shows by contrast.
+                // The chosen word is drawn white and the other black, on the menu background
+                // panel, so the choice shows by contrast.
                 Color YesNoColor;
                 Color YesNoColor2;
 

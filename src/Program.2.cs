@@ -1,5 +1,6 @@
 namespace BugRace
 {
+#if !(WINDOWS || XBOX)
     /// <summary>
     /// The main class.
     /// </summary>
@@ -18,4 +19,5 @@ namespace BugRace
             }
         }
     }
+#endif
 }

@@ -71,8 +71,15 @@ namespace BugRace.Tests
             using (var h = TwoPlayerGame())
             {
                 h.Until(() => h.Game.Player_Mode == PlayerModeList.Waving);
-                WaitForQuestion(h);
                 Ant ant = h.Game.Ants[0];
+                // The second wave pass stays inside the 11-frame wave sheet.
+                int lastWaveFrame = 0;
+                h.Until(() =>
+                {
+                    if (ant.GetMode() == AntModeList.Wave_End) lastWaveFrame = Math.Max(lastWaveFrame, Field<int>(ant, "Frame"));
+                    return h.Game.Player_Mode == PlayerModeList.WaitingForAnswer;
+                });
+                Assert.Equal(10, lastWaveFrame);
                 Assert.Equal(AntModeList.Idle, ant.GetMode());
                 Assert.Equal(h.Game.PathX[1], ant.GetX());
                 Assert.Equal(h.Game.PathY[1], ant.GetY());
