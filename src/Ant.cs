@@ -41,7 +41,7 @@ namespace BugRace
                     {
                         Vector2 targetDirection = new Vector2(Dest_X_Pos - x, Dest_Y_Pos - y);
                         targetDirection.Normalize();
-                        x += (float)(targetDirection.X * speed); y += (float)(targetDirection.Y * speed);
+                        x += targetDirection.X * speed; y += targetDirection.Y * speed;
 
                         // Same heading convention as the square path: 0 degrees faces +Y, +90
                         // faces +X.
@@ -96,7 +96,7 @@ namespace BugRace
                         // is more than speed away from its target, or has just advanced to the
                         // next square whose point differs from its position.
                         targetDirection.Normalize();
-                        x += (float)(targetDirection.X * speed); y += (float)(targetDirection.Y * speed);
+                        x += targetDirection.X * speed; y += targetDirection.Y * speed;
 
                         // Atan2 is given (X, Y) rather than (Y, X), so 0 degrees means straight
                         // down the screen (+Y) and +90 means +X. Example: direction (1,0) gives 90

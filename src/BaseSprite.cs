@@ -108,7 +108,7 @@ namespace BugRace
         public virtual void Draw(SpriteBatch spriteBatch, Game1 Game, int inX, int inY, Color inColor)
         {
             spriteBatch.Draw(this.spriteTexture,
-                        new Vector2((float)inX, (float)inY),
+                        new Vector2(inX, inY),
                         this.spriteSourceRectangle,
                         inColor, this.Rotation, this.Origin, Scale, SpriteEffects.None, 0f);
         }

@@ -149,8 +149,8 @@ namespace BugRace
                 {
                     Vector2 Direction = new Vector2((Dest_X - x), (Dest_Y - y));
                     Direction.Normalize();
-                    x += (float)(Direction.X * Distance);
-                    y += (float)(Direction.Y * Distance);
+                    x += Direction.X * Distance;
+                    y += Direction.Y * Distance;
 
                     if (x < ScreenWidthMid) x = ScreenWidthMid;
                     if (y < ScreenHeightMid) y = ScreenHeightMid;

@@ -86,7 +86,7 @@ namespace BugRace {
                     int Dist = 3;
                     // Eight black copies at offsets of up to 6 pixels form an outline, then two
                     // green shades either side of the main colour give the text an edge.
-                    Color AShadowColor = new Color( (byte) 100, (byte) 195, (byte) 25, (byte) 255 );
+                    Color AShadowColor = new Color( 100, 195, 25, 255 );
 
                     StringA_Position.X = Centrex - Dist;
                     StringA_Position.Y = Centrey;
@@ -122,7 +122,7 @@ namespace BugRace {
 
                     StringA_Position.X = Centrex;
                     StringA_Position.Y = Centrey;
-                    SpriBatch.DrawString( Game.Font, StringA, StringA_Position, new Color( (byte) 160, (byte) 222, (byte) 76, (byte) 255 ), 0.0f, StringA_CentrePoint, 1f, SpriteEffects.None, 0 );
+                    SpriBatch.DrawString( Game.Font, StringA, StringA_Position, new Color( 160, 222, 76, 255 ), 0.0f, StringA_CentrePoint, 1f, SpriteEffects.None, 0 );
 
                     StringA_Position.X = Centrex - 2;
                     StringA_Position.Y = Centrey + 2;

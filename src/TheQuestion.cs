@@ -152,7 +152,7 @@ namespace BugRace
                         }
                         // Dividing by 25 makes both the answer and the question reach their places
                         // in about 25 frames, whatever the distance.
-                        Print_Answer_Speed = (float)Distance / 25;
+                        Print_Answer_Speed = Distance / 25;
 
                         //Calculate the speed of the question.
                         Distance = Dest_Question_X - Question_X;
@@ -160,7 +160,7 @@ namespace BugRace
                         // PositioningAnswer, so AnswerOK is set only when the question moves
                         // right. Question_X starts 260 pixels left of centre, which normally makes
                         // this positive.
-                        Dest_Question_Speed = (float)Distance / 25;
+                        Dest_Question_Speed = Distance / 25;
                     }
                     break;
 
@@ -738,10 +738,7 @@ namespace BugRace
             int TempC;
             Color Temporary_Color_00 = new Color();
 
-            // With this float constructor, 255 is above the 0 to 1 range. The line after it sets
-            // the alpha byte exactly.
-            Color Temporary_Color_01 = new Color((float)255, (float)255, (float)255, (float)Answers_Alpha);
-            Temporary_Color_01.A = (byte)Answers_Alpha;
+            Color Temporary_Color_01 = new Color(255, 255, 255, Answers_Alpha);
 
             Answer_X = Game.Screen_Width / 2 + 260; 
             Answer_Y = Game.Screen_Height / 2 - 70;
@@ -836,12 +833,12 @@ namespace BugRace
             //Draw the question. 
             Question_Print_Y = Game.Screen_Height / 2 - 70;
 
-            Color Draw_Color = new Color((byte)255, (byte)255, (byte)255, (byte)255);
+            Color Draw_Color = new Color(255, 255, 255, 255);
 
             if (QuestionMode == QuestionModes.Showing_Correct_Answer)
             {
-                Draw_Color.B = (byte)100;
-                Draw_Color.G = (byte)100;
+                Draw_Color.B = 100;
+                Draw_Color.G = 100;
             }
 
             // The last character takes Answers_Alpha. While waiting, it is the blank answer slot
@@ -854,7 +851,7 @@ namespace BugRace
                 }
                 else
                 {
-                    Draw_Color.A = (byte)255;
+                    Draw_Color.A = 255;
                 }
 
                 Numbers[QuestionChars[TempC]].Draw(spriteBatch, Game, (int)(Question_X + (TempC * 60) + 0.5f), Question_Print_Y, Draw_Color);
