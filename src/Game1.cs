@@ -516,8 +516,7 @@ namespace BugRace
             // spinner turns fast, since a single instance restarts or drops when replayed.
             SEInstance_SpinClick = new SoundEffectInstance[8];
 
-            int j = 0;
-            for(j = 0; j < 8; j++)
+            for(int j = 0; j < 8; j++)
             {
                 SEInstance_SpinClick[j] = SE_SpinClick.CreateInstance();
                 SEInstance_SpinClick[j].IsLooped = false;
@@ -1458,8 +1457,7 @@ namespace BugRace
                                        // idle.
                                        Player_Mode = PlayerModeList.MovingOffSquare;
                                        Ants[ActivePlayer].SetAnimMode(AntModeList.MovingToPoint, 0, this);
-                                       Vector2 Answer_Pos = new Vector2(0, 0);
-                                       Answer_Pos = CalcDestinationOffSquare(ActivePlayer);
+                                       Vector2 Answer_Pos = CalcDestinationOffSquare(ActivePlayer);
                                        Ants[ActivePlayer].Set_Dest_X((int)Answer_Pos.X);
                                        Ants[ActivePlayer].Set_Dest_Y((int)Answer_Pos.Y);
                                    }
@@ -1512,12 +1510,9 @@ namespace BugRace
                                                    Game_Mode = MasterGameMode.Load_Video;
                                                    Player_MissAGo[ActivePlayer] = true;
                                                    Ants[ActivePlayer].SetAnimMode(AntModeList.KnockedOut, 0, this);
-                                                   int Y, NewY;
-                                                   Y = (int)Ants[ActivePlayer].GetY();
                                                    // Shifts the knocked-out ant down by 10 board
                                                    // pixels.
-                                                   NewY = Y + 10;
-                                                   Ants[ActivePlayer].SetY(NewY);
+                                                   Ants[ActivePlayer].SetY((int)Ants[ActivePlayer].GetY() + 10);
                                                    // The turn passes before the video plays, so play
                                                    // resumes with the next player when Play_Video ends.
                                                    SwitchToNextPlayer();
@@ -1546,8 +1541,7 @@ namespace BugRace
                                            {
                                                Player_Mode = PlayerModeList.MovingOffSquare;
                                                Ants[ActivePlayer].SetAnimMode(AntModeList.MovingToPoint, 0, this);
-                                               Vector2 Answer_Pos = new Vector2(0, 0);
-                                               Answer_Pos = CalcDestinationOffSquare(ActivePlayer);
+                                               Vector2 Answer_Pos = CalcDestinationOffSquare(ActivePlayer);
                                                Ants[ActivePlayer].Set_Dest_X((int)Answer_Pos.X);
                                                Ants[ActivePlayer].Set_Dest_Y((int)Answer_Pos.Y);
                                            }
@@ -2056,7 +2050,6 @@ namespace BugRace
                 case MasterGameMode.Play_Player_Select_Menu:
                      spriteBatch.Draw(Background_Texture, new Rectangle(0, 0, Screen_Width, Screen_Height), Color.Gray);
                     TheLogo.Draw(spriteBatch, this);
-                    i = 0;
                     // The menu width is two-thirds of the screen: 1280 / 1.5 gives 853 px, centred
                     // at X = 213.
                     int MenuWidth = (int)(Screen_Width / 1.5);
@@ -2064,7 +2057,6 @@ namespace BugRace
                     int MY = 170;
                     int MH = 96;
                     
-                        i = 0;
                         // NumberOfPlayers + 1 divider lines frame one 96 px row per player,
                         // starting at Y 170.
                         for (i = 0; i < NumberOfPlayers + 1; i++)
@@ -2208,7 +2200,6 @@ namespace BugRace
                     int[] Ant_Pos_Order = new int[4] { 0, 1, 2, 3 };
 
                     //Bubble sort to get depth order
-                    i = 0;
                     // After any swap, i is set to -1 so the scan restarts from the front. The loop
                     // ends only when a full pass makes no swap.
                     for (i = 0; i < NumberOfPlayers - 1; i++)
@@ -2222,7 +2213,6 @@ namespace BugRace
                         }
                     }
 
-                    i = 0;
                     for (i = 0; i < NumberOfPlayers; i++)
                     {
                         Ants[Ant_Pos_Order[i]].Draw(spriteBatch, this);          
