@@ -1106,13 +1106,13 @@ namespace BugRace
                 // A, B, X and Y on the starting pad choose 1 to 4 players, mirroring the
                 // button-number diamond drawn on this screen.
                 case MasterGameMode.Play_Player_Number_Menu:
-                    bool LoadLoadPlayerSelect = false;
+                    bool LoadPlayerSelect = false;
                     if (GamePads[StartingGamePad].Buttons.A == ButtonState.Pressed)
                     {
                         if (GamePads_Last[StartingGamePad].Buttons.A == ButtonState.Released)
                         {
                             NumberOfPlayers = 1;
-                            LoadLoadPlayerSelect = true;
+                            LoadPlayerSelect = true;
                         }
                     }
                     if (GamePads[StartingGamePad].Buttons.B == ButtonState.Pressed)
@@ -1120,7 +1120,7 @@ namespace BugRace
                         if (GamePads_Last[StartingGamePad].Buttons.B == ButtonState.Released)
                         {
                             NumberOfPlayers = 2;
-                            LoadLoadPlayerSelect = true;
+                            LoadPlayerSelect = true;
                         }
                     }
                     if (GamePads[StartingGamePad].Buttons.X == ButtonState.Pressed)
@@ -1128,7 +1128,7 @@ namespace BugRace
                         if (GamePads_Last[StartingGamePad].Buttons.X == ButtonState.Released)
                         {
                             NumberOfPlayers = 3;
-                            LoadLoadPlayerSelect = true;
+                            LoadPlayerSelect = true;
                         }
                     }
                     if (GamePads[StartingGamePad].Buttons.Y == ButtonState.Pressed)
@@ -1136,10 +1136,10 @@ namespace BugRace
                         if (GamePads_Last[StartingGamePad].Buttons.Y == ButtonState.Released)
                         {
                             NumberOfPlayers = 4;
-                            LoadLoadPlayerSelect = true;
+                            LoadPlayerSelect = true;
                         }
                     }
-                    // Back clears LoadLoadPlayerSelect, so returning to the title takes priority
+                    // Back clears LoadPlayerSelect, so returning to the title takes priority
                     // over a player count chosen in the same frame.
                     if (GamePads[StartingGamePad].Buttons.Back == ButtonState.Pressed)
                     {
@@ -1148,7 +1148,7 @@ namespace BugRace
                             Game_Mode = MasterGameMode.Load_Title_Screen;
                             GameModeChange = true;
                             Content.Unload();
-                            LoadLoadPlayerSelect = false;
+                            LoadPlayerSelect = false;
                         }
                     }
                     //If the starting game pad is changed we better change who we check for
@@ -1162,7 +1162,7 @@ namespace BugRace
                     }
 
                     //Do we need to go to another state?
-                    if (LoadLoadPlayerSelect)
+                    if (LoadPlayerSelect)
                     {
                         // Solo play skips controller selection. Slots 0 and 1 share the starting
                         // pad, the count becomes 2, and slot 1 is the computer.
@@ -1244,15 +1244,15 @@ namespace BugRace
                     }
                     // Only the first NumberOfPlayers slots must be filled. Slots beyond the player
                     // count are never checked.
-                    bool BothFound = true;
+                    bool Controllers_Chosen = true;
                     for(int i = 0; i < NumberOfPlayers; i++)
                     {
                         if(PlayerGamePads[i] == -1)
                         {
-                            BothFound = false;
+                            Controllers_Chosen = false;
                         }
                     }
-                    if (BothFound)
+                    if (Controllers_Chosen)
                     {
                         // Only the starting pad can begin the game, once every slot has a
                         // controller.

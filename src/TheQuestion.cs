@@ -736,9 +736,9 @@ namespace BugRace
             int Answers_Print_X, Answers_Print_Y;
             int Question_Print_Y;
             int TempC;
-            Color Temporary_Color_00 = new Color();
+            Color Answer_Color = new Color();
 
-            Color Temporary_Color_01 = new Color(255, 255, 255, Answers_Alpha);
+            Color Button_Color = new Color(255, 255, 255, Answers_Alpha);
 
             Answer_X = Game.Screen_Width / 2 + 260; 
             Answer_Y = Game.Screen_Height / 2 - 70;
@@ -746,21 +746,21 @@ namespace BugRace
             if (QuestionMode == QuestionModes.WaitingForAnswer ||
                  QuestionMode == QuestionModes.PositioningAnswer)
             {
-                ButtonA.Draw(spriteBatch, Game, Answer_X, Answer_Y + 58, Temporary_Color_01);
-                ButtonB.Draw(spriteBatch, Game, Answer_X + 58, Answer_Y, Temporary_Color_01);
-                ButtonX.Draw(spriteBatch, Game, Answer_X - 58, Answer_Y, Temporary_Color_01);
-                ButtonY.Draw(spriteBatch, Game, Answer_X, Answer_Y - 58, Temporary_Color_01);
+                ButtonA.Draw(spriteBatch, Game, Answer_X, Answer_Y + 58, Button_Color);
+                ButtonB.Draw(spriteBatch, Game, Answer_X + 58, Answer_Y, Button_Color);
+                ButtonX.Draw(spriteBatch, Game, Answer_X - 58, Answer_Y, Button_Color);
+                ButtonY.Draw(spriteBatch, Game, Answer_X, Answer_Y - 58, Button_Color);
 
                 //Draw the answers
-                Temporary_Color_00.R = 200;
-                Temporary_Color_00.G = 255;
-                Temporary_Color_00.B = 200;
-                Temporary_Color_00.A = 255;
+                Answer_Color.R = 200;
+                Answer_Color.G = 255;
+                Answer_Color.B = 200;
+                Answer_Color.A = 255;
                 // The chosen answer stays fully opaque while the other three fade with
                 // Answers_Alpha.
                 if (PlayerAnswer != 0)
                 {
-                    Temporary_Color_00.A = (byte)Answers_Alpha;
+                    Answer_Color.A = (byte)Answers_Alpha;
                 }
                 for (TempC = 0; TempC < 3; TempC++)
                 {
@@ -769,17 +769,17 @@ namespace BugRace
                         Answers_Print_X = (int)Print_AnswerA_Coords.X + (TempC * 60);
                         Answers_Print_Y = (int)Print_AnswerA_Coords.Y;
 
-                        Numbers[PrintAnswerA[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Temporary_Color_00);
+                        Numbers[PrintAnswerA[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Answer_Color);
                     }
                 }
 
-                Temporary_Color_00.R = 255;
-                Temporary_Color_00.G = 200;
-                Temporary_Color_00.B = 200;
-                Temporary_Color_00.A = 255;
+                Answer_Color.R = 255;
+                Answer_Color.G = 200;
+                Answer_Color.B = 200;
+                Answer_Color.A = 255;
                 if (PlayerAnswer != 1)
                 {
-                    Temporary_Color_00.A = (byte)Answers_Alpha;
+                    Answer_Color.A = (byte)Answers_Alpha;
                 }
                 for (TempC = 0; TempC < 3; TempC++)
                 {
@@ -788,17 +788,17 @@ namespace BugRace
                         Answers_Print_X = (int)Print_AnswerB_Coords.X + (TempC * 60);
                         Answers_Print_Y = (int)Print_AnswerB_Coords.Y;
 
-                        Numbers[PrintAnswerB[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Temporary_Color_00);
+                        Numbers[PrintAnswerB[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Answer_Color);
                     }
                 }
 
-                Temporary_Color_00.R = 200;
-                Temporary_Color_00.G = 200;
-                Temporary_Color_00.B = 255;
-                Temporary_Color_00.A = 255;
+                Answer_Color.R = 200;
+                Answer_Color.G = 200;
+                Answer_Color.B = 255;
+                Answer_Color.A = 255;
                 if (PlayerAnswer != 2)
                 {
-                    Temporary_Color_00.A = (byte)Answers_Alpha;
+                    Answer_Color.A = (byte)Answers_Alpha;
                 }
                 for (TempC = 0; TempC < 3; TempC++)
                 {
@@ -807,17 +807,17 @@ namespace BugRace
                         Answers_Print_X = (int)Print_AnswerX_Coords.X + (TempC * 60);
                         Answers_Print_Y = (int)Print_AnswerX_Coords.Y;
 
-                        Numbers[PrintAnswerX[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Temporary_Color_00);
+                        Numbers[PrintAnswerX[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Answer_Color);
                     }
                 }
 
-                Temporary_Color_00.R = 255;
-                Temporary_Color_00.G = 255;
-                Temporary_Color_00.B = 200;
-                Temporary_Color_00.A = 255;
+                Answer_Color.R = 255;
+                Answer_Color.G = 255;
+                Answer_Color.B = 200;
+                Answer_Color.A = 255;
                 if (PlayerAnswer != 3)
                 {
-                    Temporary_Color_00.A = (byte)Answers_Alpha;
+                    Answer_Color.A = (byte)Answers_Alpha;
                 }
                 for (TempC = 0; TempC < 3; TempC++)
                 {
@@ -826,7 +826,7 @@ namespace BugRace
                         Answers_Print_X = (int)Print_AnswerY_Coords.X + (TempC * 60);
                         Answers_Print_Y = (int)Print_AnswerY_Coords.Y;
 
-                        Numbers[PrintAnswerY[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Temporary_Color_00);
+                        Numbers[PrintAnswerY[TempC]].Draw(spriteBatch, Game, Answers_Print_X, Answers_Print_Y, Answer_Color);
                     }
                 }
             }
