@@ -1499,11 +1499,11 @@ namespace BugRace
                                        {
                                            //Test for If the spot is a Video Event
                                            bool Is_Square_Event = false;
-                                           // Red squares, each with 11 entries. Landing on one
+                                           // Red squares. Landing on one
                                            // plays a video, knocks the ant out and makes the
                                            // player miss their next turn.
                                            int[] Event_Squares = new int[] { 6, 10, 19, 25, 31, 33, 37, 44, 48, 52, 55 };
-                                           for (int i = 0; i < 11; i++)
+                                           for (int i = 0; i < Event_Squares.Length; i++)
                                            {
                                                if (SquareNumber == Event_Squares[i])
                                                {
@@ -1524,7 +1524,7 @@ namespace BugRace
                                            }// End for
                                            //test for free pass squares
                                            int[] Pass_Squares = new int[] { 3, 8, 12, 16, 21, 30, 35, 41, 50, 53 };
-                                           for (int i = 0; i < 10; i++)
+                                           for (int i = 0; i < Pass_Squares.Length; i++)
                                            {
                                                if (SquareNumber == Pass_Squares[i])
                                                {
