@@ -2,12 +2,12 @@ namespace BugRace
 {
     public enum BoardStates
     {
-        Moveing, //moving across
-        Stopped, //stopped in place
-        FollowAnt, //following ant
         /// <summary>
         /// Moveing is first, so it is the default value.
         /// </summary>
+        Moveing, //moving across
+        Stopped, //stopped in place
+        FollowAnt, //following ant
         GamePad,
     }
 }
